@@ -1,0 +1,58 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Audio;
+
+using GameFrame;
+using GameFrame.Nodes;
+using GameFrame.Nodes.Elements;
+using GameFrame.Nodes.Sprites;
+using GameFrame.Nodes.Devices;
+using Rand = GameFrame.Tool;
+
+internal class Details : Menu
+{
+    #region Variables
+
+    private Image BG;
+    private Image Description;
+
+    #endregion
+
+    public Details(SceneManager scene_manager, string name) : base(scene_manager, name) { }
+
+    public override void Update()
+    {
+        if (IsActive)
+        {
+            if (Init)
+            {
+                Scene_Timer.Play();
+                Init = false;
+            }
+
+            Description.Opacity = (Rand.Get_RandomNum(75, 100) * .01f);
+
+            base.Update();
+        }
+    }
+
+    #region Controls
+    protected override void Input()
+    {
+        base.Input();
+
+        if (AllowForInput)
+        {
+            if (Game_Scene.Player_in_Control.Controller.B_Down())
+            {
+                Game_Scene.Current_GameMode = GameScene.GameModes.Main;
+                Game_Scene.Fade_GameMode.Fade_State = Fader.Fade.FadeOut;
+                Sound_Backward.Play(Game_Scene.Options_Settings.EffectLevel);
+                Delay_Timer.Play();
+            }
+        }
+    }
+    #endregion
+}

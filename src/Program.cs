@@ -1,0 +1,8 @@
+static class Program
+{
+    static void Main(string[] args)
+    {
+        using (GameShell game = new GameShell())
+            game.Run();
+    }
+}
