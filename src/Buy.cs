@@ -21,6 +21,14 @@ class Buy : Menu
 
     }
 
+    public override void Load()
+    {
+        base.Load();
+
+        this.BG = this.Add_Image("Menu/BG", 0, 0);
+        this.Pitch = this.Add_Image("Buy/Pitch", 0, 0);
+    }
+
     public override void Update()
     {
         if (this.IsActive)

@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.Graphics;
 using GameFrame;
 using GameFrame.Nodes;
 using GameFrame.Nodes.Elements;
-using GameFrame.Nodes.Particles;
 using GameFrame.Services;
 
 partial class DataCluster

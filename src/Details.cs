@@ -22,6 +22,14 @@ internal class Details : Menu
 
     public Details(SceneManager scene_manager, string name) : base(scene_manager, name) { }
 
+    public override void Load()
+    {
+        base.Load();
+
+        BG = Add_Image("Menu/BG", 0, 0);
+        Description = Add_Image("Details/Description", 0, 0);
+    }
+
     public override void Update()
     {
         if (IsActive)

@@ -34,6 +34,30 @@ class EndScore : Menu
 
     }
 
+    public override void Load()
+    {
+        base.Load();
+
+        this.BG = this.Add_Image("Menu/BG", 0, 0);
+        this.Continue = this.Add_Image("Menu/Continue", 0, 400);
+
+        int points = this.Game_Scene.Current_ScoreData.Points;
+        int multiplier = this.Game_Scene.Current_ScoreData.Multiplier;
+        string[] names = { "Points", "Multiplier", "Total" };
+        int[] values = { points, multiplier, points * multiplier };
+
+        for (int a = 0; a < 3; a++)
+        {
+            this.Areas[a] = this.Add_Image("EndScore/Area_" + names[a], -250, -250 + a * 200);
+
+            this.Values[a] = new Text(values[a].ToString(), 60);
+            this.Values[a].Body.Pos = new Vector3(350, -250 + a * 200, 0);
+            this.Values[a].Body.Add_to_Layer(this.Scene_Layer);
+        }
+
+        this.Save_Data();
+    }
+
     public override void Update()
     {
         if (this.IsActive)

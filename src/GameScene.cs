@@ -16,6 +16,7 @@ using GameFrame.Nodes.Sprites;
 using GameFrame.Nodes.Elements;
 using GameFrame.Nodes.Devices;
 using Rand = GameFrame.Tool;
+using Timer = GameFrame.Timer;
 
 public class GameScene : Scene
 {
@@ -231,7 +232,7 @@ public class GameScene : Scene
                     {
                         GamePad.SetVibration(Player_in_Control.Controller.Index, 0, 0);
                     }
-                    else
+                    else if (Scene_Manager.Find_Scene(Previous_MenuID) != null) //Game is already gone when the game ends
                     {
                         Tool.Dispose(Scene_Manager.Find_Scene(Previous_MenuID).Scene_Layer);
                     }

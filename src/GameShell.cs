@@ -8,7 +8,7 @@ using Microsoft.Xna.Framework.Input;
 using GameFrame;
 #endregion
 
-public class GameShell : Game
+public class GameShell : Microsoft.Xna.Framework.Game
 {
     SceneManager Scene_Manager;
     bool Initialized;

@@ -4,6 +4,8 @@
  * mode and to exit otherwise. B backs out to Splash, and Y starts the purchase flow directly. Each
  * accepted action plays a sound and starts Delay_Timer, so the next input waits.
  */
+using System;
+
 using GameFrame;
 using GameFrame.Nodes;
 using GameFrame.Nodes.Elements;
@@ -51,6 +53,83 @@ class Main : Menu
         : base(scene_manager, name)
     {
 
+    }
+
+    public override void Load()
+    {
+        base.Load();
+
+        this.Backdrop = this.Add_Image("Menu/Backdrop", 0, 0);
+        this.BG = this.Add_Image("Menu/BG", 0, 0);
+        this.Logo = this.Add_Image("Menu/Logo", -560, -380);
+        this.Title = this.Add_Image("Menu/Title", 240, -380);
+
+        string[] names = { "Tutorial", "Options", "Scores", "Details", "Exit" };
+
+        for (int a = 0; a < 5; a++)
+        {
+            this.Pulse[a] = this.Add_Image("Main/Pulse", -400, -200 + a * 120);
+            this.Buttons[a] = new Button(this, this.Scene_Layer, "Main/Button_" + names[a], -400, -200 + a * 120);
+            this.Descriptions[a] = this.Add_Image("Main/Description_" + names[a], 450, 100);
+        }
+
+        // Entry 4 reads Buy over its Exit caption in the trial, and Scores is marked not available.
+        this.PurchaseGame = new Image(this.Load_Texture2D("Main/PurchaseGame"));
+        this.PurchaseGame.Add_to_Frame(this.Buttons[4].Body);
+        this.NotAvailable = new Image(this.Load_Texture2D("Main/NotAvailable"));
+        this.NotAvailable.Add_to_Frame(this.Buttons[2].Body);
+
+        this.Backdrop_Timer_X = this.Looping_Timer(20);
+        this.Backdrop_Timer_Y = this.Looping_Timer(14);
+        this.NotAvailable_Timer = this.Looping_Timer(1);
+
+        this.Backdrop_X_Path = Drift_Path(40);
+        this.Backdrop_Y_Path = Drift_Path(25);
+        this.Fade_Path = Drift_Path(1);
+
+        this.Selected_Button = this.Game_Scene.Current_MainMenu_Selection;
+    }
+
+    public override void Update()
+    {
+        if (this.IsActive)
+        {
+            base.Update();
+
+            if (this.Init)
+            {
+                this.Scene_Timer.Play();
+                this.Init = false;
+            }
+
+            Drift(this.Backdrop, this.Backdrop_Timer_X, this.Backdrop_Timer_Y, this.Backdrop_X_Path, this.Backdrop_Y_Path);
+
+            // As in Options, each button is updated and told whether it is the highlighted one;
+            // only the highlighted entry shows its pulse and description.
+            for (int a = 0; a < 5; a++)
+            {
+                this.Buttons[a].Update();
+
+                if (a == this.Selected_Button)
+                {
+                    this.Buttons[a].Select();
+                }
+                else
+                {
+                    this.Buttons[a].Deselect();
+                }
+
+                this.Pulse[a].IsActive = a == this.Selected_Button;
+                this.Pulse[a].Opacity = Tool.Get_RandomNum(75, 100) * .01f;
+                this.Descriptions[a].IsActive = a == this.Selected_Button;
+            }
+
+            this.PurchaseGame.IsActive = Guide.IsTrialMode;
+            this.NotAvailable.IsActive = Guide.IsTrialMode;
+            this.NotAvailable.Opacity = Tool.Path(Progress(this.NotAvailable_Timer), this.Fade_Path);
+
+            this.Game_Scene.Current_MainMenu_Selection = this.Selected_Button;
+        }
     }
 
     protected override void Input()

@@ -1,6 +1,6 @@
 /*
  * Reticle made of four copies of the same texture in Body, three of which each get their own
- * repeating two-second timer.
+ * repeating two-second timer that pulses them.
  */
 using System;
 using GameFrame;
@@ -43,5 +43,19 @@ class MemoryReticle : Reticle
 
         this.Scale_Path[0] = new GuidedPoint(1, 0, 0, 0);
         this.Scale_Path[1] = new GuidedPoint(0, 100, 0, 0);
+    }
+
+    /// <summary>
+    /// Each of the three timed parts shrinks along Scale_Path as its timer runs, so the pulses
+    /// close in on the centre one after another.
+    /// </summary>
+    public override void Update()
+    {
+        for (int a = 0; a < 3; a++)
+        {
+            float progress = Tool.GetPercent(Tool.GetMilliseconds(Reticle_Timer[a].Get_Time()), Tool.GetMilliseconds(Reticle_Timer[a].Get_Limit()));
+
+            this.Part[a].Scl = Microsoft.Xna.Framework.Vector2.One * Tool.Path(progress, this.Scale_Path);
+        }
     }
 }

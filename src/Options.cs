@@ -42,6 +42,36 @@ class Options : Menu
 
     }
 
+    public override void Load()
+    {
+        base.Load();
+
+        this.BG = this.Add_Image("Menu/BG", 0, 0);
+
+        string[] captions = { "Options/Button_Effects", "Options/Button_Music", "Options/Button_Overscan", "Options/Button_Position_X", "Options/Button_Position_Y", "Options/Button_Rumble" };
+        float[] values =
+        {
+            this.Game_Scene.Options_Settings.EffectLevel,
+            this.Game_Scene.Options_Settings.MusicLevel,
+            this.Game_Scene.Options_Settings.OverscanAmount,
+            this.Game_Scene.Options_Settings.Positioning_X,
+            this.Game_Scene.Options_Settings.Positioning_Y,
+            this.Game_Scene.Options_Settings.Rumble
+        };
+
+        for (int a = 0; a < 6; a++)
+        {
+            this.Buttons[a] = new ScaleButton(this, this.Scene_Layer, captions[a], -200, -375 + a * 150);
+            this.Buttons[a].Set_Scale_Value(values[a]);
+        }
+
+        this.Delay_Timer2 = new Timer(this.Time_Manager);
+        this.Delay_Timer2.TimeStep = TimerAction.Down;
+
+        this.DelayLimit_Timer = new Timer(this.Time_Manager);
+        this.DelayLimit_Timer.Set_Limit(TimeSpan.FromSeconds(1));
+    }
+
     public override void Update()
     {
         if (this.IsActive)
@@ -69,7 +99,7 @@ class Options : Menu
             }
 
             // The hold timer is started only from zero, so it keeps counting while a direction is
-            // held. It is stopped as soon as no horizontal direction is held.
+            // held. It is stopped and set back to zero as soon as no horizontal direction is held.
             if (
                 this.Game_Scene.Player_in_Control.Controller.DPadLeft_Down() ||
                 this.Game_Scene.Player_in_Control.Controller.DPadRight_Down() ||
@@ -84,6 +114,7 @@ class Options : Menu
             else
             {
                 this.DelayLimit_Timer.Stop();
+                this.DelayLimit_Timer.Set_Time(TimeSpan.Zero);
             }
 
             // Each button is updated and then told whether it is the selected one. Select and

@@ -30,6 +30,23 @@ class Overscan : Menu
         
     }
 
+    public override void Load()
+    {
+        base.Load();
+
+        BG = Add_Image("Menu/BG", 0, 0);
+        Description = Add_Image("Overscan/Description", 0, -200);
+        Overscan_Button = new ScaleButton(this, Scene_Layer, "Overscan/Button_Overscan", -200, 100);
+        Overscan_Button.Set_Scale_Value(Game_Scene.Options_Settings.OverscanAmount);
+        Continue = Add_Image("Menu/Continue", 0, 400);
+
+        Delay_Timer2 = new Timer(Time_Manager);
+        Delay_Timer2.TimeStep = TimerAction.Down;
+
+        DelayLimit_Timer = new Timer(Time_Manager);
+        DelayLimit_Timer.Set_Limit(TimeSpan.FromSeconds(1));
+    }
+
     public override void Update()
     {
         if (IsActive)
@@ -77,7 +94,10 @@ class Overscan : Menu
                     DelayLimit_Timer.Play();
             }
             else
+            {
                 DelayLimit_Timer.Stop();
+                DelayLimit_Timer.Set_Time(TimeSpan.Zero);
+            }
 
             if (Game_Scene.Player_in_Control.Controller.Start_Down())
             {

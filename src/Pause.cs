@@ -29,6 +29,23 @@ class Pause : Menu
 
     }
 
+    public override void Load()
+    {
+        base.Load();
+
+        BG = Add_Image("Menu/BG", 0, 0);
+        Continue = Add_Image("Menu/Continue", 0, 400);
+
+        // Buy is offered only while the game is a trial.
+        WasInTrialMode = Guide.IsTrialMode;
+        ButtonAmount = WasInTrialMode ? 3 : 2;
+
+        string[] captions = { "Pause/Button_Options", "Pause/Button_Main", "Pause/Button_Buy" };
+        Buttons = new Button[ButtonAmount];
+        for (int a = 0; a < ButtonAmount; a++)
+            Buttons[a] = new Button(this, Scene_Layer, captions[a], 0, -150 + a * 150);
+    }
+
     public override void Update()
     {
         if (IsActive)

@@ -18,7 +18,28 @@ class ScaleButton : Button
 
     Image[] Bars;
     Image[] Dots;
-    int Scale_Limit;
+    int Scale_Limit = 100;
+
+    public ScaleButton(Scene scene, Layer scene_layer, string caption, float x, float y)
+        : base(scene, scene_layer, caption, x, y)
+    {
+        Scale = new Frame();
+        Scale.Pos.X = 520;
+        Scale.Add_to_Frame(Body);
+
+        Bars = new Image[20];
+        Dots = new Image[20];
+        for (int a = 0; a < 20; a++)
+        {
+            Bars[a] = new Image(scene.Load_Texture2D("Menu/Scale_Bar"));
+            Bars[a].Pos.X = (a - 9.5f) * 24;
+            Bars[a].Add_to_Frame(Scale);
+
+            Dots[a] = new Image(scene.Load_Texture2D("Menu/Scale_Dot"));
+            Dots[a].Pos.X = Bars[a].Pos.X;
+            Dots[a].Add_to_Frame(Scale);
+        }
+    }
 
     public override void Update()
     {

@@ -36,6 +36,48 @@ class Scores : Menu
     {  
     }
 
+    public override void Load()
+    {
+        base.Load();
+
+        BG = Add_Image("Menu/BG", 0, 0);
+        ScoreFrame.Pos.X = 250;
+        ScoreFrame.Add_to_Layer(Scene_Layer);
+
+        string[] captions = { "Scores/Button_1to5", "Scores/Button_6to10", "Scores/Button_11to15" };
+        for (int a = 0; a < 3; a++)
+            Buttons[a] = new Button(this, Scene_Layer, captions[a], -550, -150 + a * 150);
+
+        Load_Scores();
+        Sort_Scores();
+
+        // Three lists of five, each row showing rank, gamertag and points.
+        for (int a = 0; a < 3; a++)
+        {
+            ScoreLists[a] = new Frame();
+            ScoreLists[a].Add_to_Frame(ScoreFrame);
+
+            for (int b = 0; b < 5; b++)
+            {
+                ScoreData score = Score_Data[a * 5 + b];
+
+                ScoreInfo[a, b] = new Frame();
+                ScoreInfo[a, b].Pos.Y = -300 + b * 150;
+                ScoreInfo[a, b].Add_to_Frame(ScoreLists[a]);
+
+                Rank[a, b] = new Text((a * 5 + b + 1).ToString(), 50);
+                Rank[a, b].Body.Pos.X = -350;
+                GamerTag[a, b] = new Text(score.GamerTag, 50);
+                Points[a, b] = new Text(score.Points.ToString(), 50);
+                Points[a, b].Body.Pos.X = 350;
+
+                Rank[a, b].Body.Add_to_Frame(ScoreInfo[a, b]);
+                GamerTag[a, b].Body.Add_to_Frame(ScoreInfo[a, b]);
+                Points[a, b].Body.Add_to_Frame(ScoreInfo[a, b]);
+            }
+        }
+    }
+
     public override void Update()
     {
         if (IsActive)

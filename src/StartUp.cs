@@ -28,6 +28,27 @@ class StartUp : Scene
        
     }
 
+    public override void Load()
+    {
+        Logo = new Image(Load_Texture2D("StartUp/Logo"));
+        Logo.Opacity = 0;
+        Logo.IsActive = false;
+        Logo.Add_to_Layer(Scene_Layer);
+
+        Scene_Timer = new Timer(Time_Manager);
+        Scene_Timer.Set_Limit(TimeSpan.FromSeconds(.5f));
+
+        Logo_Timer = new Timer(Time_Manager);
+        Logo_Timer.Set_Limit(TimeSpan.FromSeconds(2));
+
+        Fade_Path = new GuidedPoint[3]
+        {
+            new GuidedPoint(0, 0, 0, 0),
+            new GuidedPoint(1, 40, 0, 0),
+            new GuidedPoint(1, 60, 0, 0)
+        };
+    }
+
     public override void Update()
     {
         if (IsActive)

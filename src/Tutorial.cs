@@ -21,6 +21,15 @@ class Tutorial : Menu
 
     }
 
+    public override void Load()
+    {
+        base.Load();
+
+        this.BG = this.Add_Image("Menu/BG", 0, 0);
+        this.Description = this.Add_Image("Tutorial/Description", 0, -60);
+        this.Continue = this.Add_Image("Menu/Continue", 0, 400);
+    }
+
     public override void Update()
     {
         if (this.IsActive)
