@@ -18,13 +18,32 @@ class Harness : GameShell
     TimeSpan Total;
 
     public SceneManager Scenes;
+    public bool Exited;
+    public StringWriter Console_Out = new StringWriter();
 
     public Harness(bool paid = false)
     {
         Guide.SimulateTrialMode = !paid;
         StorageManager.Root = Path.Combine(Path.GetTempPath(), "GameShellTests", Guid.NewGuid().ToString());
         Scenes = (SceneManager)typeof(GameShell).GetField("Scene_Manager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this);
+        Exiting += (sender, args) => Exited = true;
+        Console.SetOut(Console_Out);
+        Scenes.Graphics.SynchronizeWithVerticalRetrace = false;
         RunOneFrame();
+    }
+
+    /// <summary>The game's storage as a second StorageManager sees it, in the container named.</summary>
+    public static StorageManager Storage(string container)
+    {
+        StorageManager storage = new StorageManager();
+        storage.Get_General_Storage();
+        storage.Set_Container(container);
+        return storage;
+    }
+
+    public static T Field<T>(object owner, string name)
+    {
+        return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
     }
 
     public GameScene Game_Scene { get { return (GameScene)Scenes.Find_Scene("GameScene"); } }
@@ -38,7 +57,13 @@ class Harness : GameShell
             Total += Frame;
             GameTime time = new GameTime(Total, Frame);
             Update(time);
-            Draw(time);
+
+            // Every tenth frame is drawn and shown, so the renderer runs on every screen.
+            if (Total.Ticks / Frame.Ticks % 10 == 0 && BeginDraw())
+            {
+                Draw(time);
+                EndDraw();
+            }
         }
     }
 
