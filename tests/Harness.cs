@@ -109,4 +109,24 @@ class Harness : GameShell
         }
         Wait_For(GameScene.GameModes.Main);
     }
+
+    /// <summary>From the start through Main and Tutorial into the game.</summary>
+    public Game Go_To_Game()
+    {
+        Go_To_Main();
+        Press(Buttons.A);
+        Wait_For(GameScene.GameModes.Tutorial);
+        Press(Buttons.Start);
+        Wait_For(GameScene.GameModes.Game);
+        return (Game)Scenes.Find_Scene("Game");
+    }
+
+    /// <summary>Holds the sticks until the condition holds, for ten seconds at the most.</summary>
+    public void Steer(Vector2 left, Vector2 right, Func<bool> until)
+    {
+        Pad.Simulated = new GamePadState(left, right, 0, 0, new Buttons[0]);
+        for (int a = 0; a < 600 && !until(); a++)
+            Step();
+        Pad.Simulated = new GamePadState();
+    }
 }

@@ -1,7 +1,6 @@
 // Stand-in for the GameFrame engine's scene nodes (the engine is not on any registry): frames hold
 // images, texts and other frames; a scene's layer holds its frames; cameras keep their settings.
 using System.Collections.Generic;
-using System.IO;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using FontStashSharp;
@@ -107,19 +106,8 @@ namespace GameFrame.Nodes.Elements
             }
         }
 
-        static FontSystem fonts;
-        static FontSystem Fonts
-        {
-            get
-            {
-                if (fonts == null)
-                {
-                    fonts = new FontSystem();
-                    fonts.AddFont(File.ReadAllBytes("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf"));
-                }
-                return fonts;
-            }
-        }
+        /// <summary>DejaVu Sans on the current graphics device, set when the renderer starts.</summary>
+        internal static FontSystem Fonts;
 
         public Frame Body;
 

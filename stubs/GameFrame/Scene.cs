@@ -9,6 +9,7 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Media;
+using FontStashSharp;
 using GameFrame.Controllers;
 using GameFrame.Nodes;
 using GameFrame.Nodes.Devices;
@@ -143,7 +144,12 @@ namespace GameFrame
         public List<Camera> Cameras = new List<Camera>();
         SpriteBatch Batch;
 
-        public void Init(SceneManager scene_manager) { Batch = new SpriteBatch(scene_manager.Game_Data.Game.GraphicsDevice); }
+        public void Init(SceneManager scene_manager)
+        {
+            Batch = new SpriteBatch(scene_manager.Game_Data.Game.GraphicsDevice);
+            GameFrame.Nodes.Elements.Text.Fonts = new FontSystem();
+            GameFrame.Nodes.Elements.Text.Fonts.AddFont(File.ReadAllBytes("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf"));
+        }
 
         public void Purge_Cameras() { Cameras.Clear(); }
 
