@@ -13,6 +13,7 @@ namespace GameFrame
         public GamePadState Simulated;
 
         GamePadState State;
+        KeyboardState Key_State;
         Vector2 Left_Stick, Right_Stick;
 
         public Controller(PlayerIndex index) { Index = index; }
@@ -31,8 +32,6 @@ namespace GameFrame
                 Key_State = keys;
             }
         }
-
-        KeyboardState Key_State;
 
         static Vector2 Keys_to_Stick(KeyboardState keys, Keys left, Keys right, Keys up, Keys down)
         {
