@@ -43,12 +43,14 @@ public class GameTests
         Girl girl = Harness.Field<Girl>(game, "Girl_in_Danger");
 
         shell.Step(600);
-        int buildup = girl.Get_DataBuildup();
-        Assert.True(buildup > 0);
+        Assert.True(girl.Get_DataBuildup() > 0);
         Assert.False(girl.System_Has_Shutdown());
+        Assert.True(Harness.Field<MaliciousData[]>(game, "Malicious_Data")[0].Get_DataSpeed() < 600);
 
+        // Twenty data runs of three seconds at the least fill her in no less than fifteen seconds.
         shell.Wait_For(Modes.EndScore, 6000);
         Assert.True(girl.System_Has_Shutdown());
+        Assert.True(shell.Game_Scene.Current_ScoreData.Multiplier > 1);
         Assert.Null(shell.Scenes.Find_Scene("Game"));
 
         shell.Press(Buttons.Start);
