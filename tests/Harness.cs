@@ -93,13 +93,19 @@ class Harness : GameShell
         return (T)Scenes.Find_Scene(name);
     }
 
-    /// <summary>From the start through Intro and Splash (first Start takes pad 1) to Main.</summary>
-    public void Go_To_Main()
+    /// <summary>From the start through Intro to Splash, where Start takes pad 1.</summary>
+    public void Start_From_Splash()
     {
         Wait_For(GameScene.GameModes.Intro);
         Press(Buttons.Start);
         Wait_For(GameScene.GameModes.Splash);
         Press(Buttons.Start);
+    }
+
+    /// <summary>From the start through Intro and Splash (and Overscan, with no settings saved) to Main.</summary>
+    public void Go_To_Main()
+    {
+        Start_From_Splash();
         for (int a = 0; a < 600 && Game_Scene.Previous_GameMode == GameScene.GameModes.Splash; a++)
             Step();
         if (Game_Scene.Previous_GameMode == GameScene.GameModes.Overscan)

@@ -16,10 +16,7 @@ public class MenuTests
     public void First_Start_Sets_Overscan_Which_Start_Saves_Before_Main()
     {
         using Harness game = new Harness();
-        game.Wait_For(Modes.Intro);
-        game.Press(Buttons.Start);
-        game.Wait_For(Modes.Splash);
-        game.Press(Buttons.Start);
+        game.Start_From_Splash();
 
         Assert.Same(game.Pad, game.Game_Scene.Player_in_Control.Controller);
         game.Wait_For(Modes.Overscan);
@@ -53,9 +50,7 @@ public class MenuTests
         game.Press(Buttons.B);
         game.Wait_For(Modes.Intro);
 
-        game.Press(Buttons.Start);
-        game.Wait_For(Modes.Splash);
-        game.Press(Buttons.Start);
+        game.Start_From_Splash();
         game.Wait_For(Modes.Overscan);
         game.Press(Buttons.B);
         game.Wait_For(Modes.Splash);
@@ -66,10 +61,7 @@ public class MenuTests
     public void Holding_A_Direction_Steps_The_Slider_Faster_Only_Until_Released()
     {
         using Harness game = new Harness();
-        game.Wait_For(Modes.Intro);
-        game.Press(Buttons.Start);
-        game.Wait_For(Modes.Splash);
-        game.Press(Buttons.Start);
+        game.Start_From_Splash();
         game.Wait_For(Modes.Overscan);
 
         // Steps every .3 seconds for the first second, then every .03: 2 seconds empty it.
