@@ -28,10 +28,15 @@ public class GameTests
         Assert.Equal(960 - 129 / 2f, malicious.Pos.X);
         Assert.Equal(-540 + 129 / 2f, malicious.Pos.Y);
 
-        // Memory data start near the centre, so a reticle held there catches them.
+        // The memory reticle chases a memory datum until it catches one.
         ScoreKeeper score = Harness.Field<ScoreKeeper>(game, "Score_Keeper");
-        shell.Steer(new Vector2(1, 0), Vector2.Zero, () => memory.Pos.X >= 0);
-        shell.Steer(Vector2.Zero, Vector2.Zero, () => score.Get_Score() > 0);
+        MemoryData data = Harness.Field<MemoryData[]>(game, "Memory_Data")[0];
+        for (int a = 0; a < 600 && score.Get_Score() == 0; a++)
+        {
+            Vector3 to = data.Body.Pos - memory.Pos;
+            shell.Pad.Simulated = new GamePadState(new Vector2(Math.Sign(to.X), -Math.Sign(to.Y)), Vector2.Zero, 0, 0, new Buttons[0]);
+            shell.Step();
+        }
         Assert.True(score.Get_Score() > 0);
     }
 
