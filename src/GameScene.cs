@@ -232,7 +232,7 @@ public class GameScene : Scene
                     {
                         GamePad.SetVibration(Player_in_Control.Controller.Index, 0, 0);
                     }
-                    else if (Scene_Manager.Find_Scene(Previous_MenuID) != null) //Game is already gone when the game ends
+                    else if (Previous_MenuID != "Game") //Leaving the game, its layer is disposed above
                     {
                         Tool.Dispose(Scene_Manager.Find_Scene(Previous_MenuID).Scene_Layer);
                     }
