@@ -195,7 +195,7 @@ public class GameScene : Scene
                 }
                 else
                 {
-                    Bloom_GameMode.BloomCom.Settings.UpdateSettings(BloomPostprocess.BloomSettings.PresetSettings[0].Name, BloomPostprocess.BloomSettings.PresetSettings[6].BloomThreshold, BloomPostprocess.BloomSettings.PresetSettings[6].BlurAmount, BloomPostprocess.BloomSettings.PresetSettings[6].BloomIntensity, BloomPostprocess.BloomSettings.PresetSettings[6].BaseIntensity, BloomPostprocess.BloomSettings.PresetSettings[6].BloomSaturation, BloomPostprocess.BloomSettings.PresetSettings[6].BaseSaturation);
+                    Bloom_GameMode.BloomCom.Settings.UpdateSettings(BloomPostprocess.BloomSettings.PresetSettings[6].Name, BloomPostprocess.BloomSettings.PresetSettings[6].BloomThreshold, BloomPostprocess.BloomSettings.PresetSettings[6].BlurAmount, BloomPostprocess.BloomSettings.PresetSettings[6].BloomIntensity, BloomPostprocess.BloomSettings.PresetSettings[6].BaseIntensity, BloomPostprocess.BloomSettings.PresetSettings[6].BloomSaturation, BloomPostprocess.BloomSettings.PresetSettings[6].BaseSaturation);
                 }
 
                 #region Evaluate Mode
