@@ -24,7 +24,7 @@ public class GameTests
         Game game = shell.Go_To_Game();
         Frame memory = Body(game, "Reticle_Mem"), malicious = Body(game, "Reticle_Mal");
 
-        shell.Steer(Vector2.Zero, new Vector2(1, 1), () => false);
+        shell.Steer(Vector2.Zero, new Vector2(1, 1));
         Assert.Equal(960 - 129 / 2f, malicious.Pos.X);
         Assert.Equal(-540 + 129 / 2f, malicious.Pos.Y);
 

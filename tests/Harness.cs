@@ -127,12 +127,11 @@ class Harness : GameShell
         return (Game)Scenes.Find_Scene("Game");
     }
 
-    /// <summary>Holds the sticks until the condition holds, for ten seconds at the most.</summary>
-    public void Steer(Vector2 left, Vector2 right, Func<bool> until)
+    /// <summary>Holds the sticks for ten seconds.</summary>
+    public void Steer(Vector2 left, Vector2 right)
     {
         Pad.Simulated = new GamePadState(left, right, 0, 0, new Buttons[0]);
-        for (int a = 0; a < 600 && !until(); a++)
-            Step();
+        Step(600);
         Pad.Simulated = new GamePadState();
     }
 }
