@@ -75,10 +75,10 @@ class Girl
             DataBuildup = DataLimit;
         }
 
-        float Opacity = Tool.TweenValues(0f, 1f, Tool.GetMilliseconds(Rumble_Timer.Get_Time()), Tool.GetMilliseconds(Rumble_Timer.Get_Limit()));
+        float Rumble_Progress = Tool.TweenValues(0f, 1f, Tool.GetMilliseconds(Rumble_Timer.Get_Time()), Tool.GetMilliseconds(Rumble_Timer.Get_Limit()));
 
-        float Vibration_Left = Tool.Path(Opacity, Rumble_Path) * Tool.GetPercent(DataLimit - DataBuildup, DataLimit);
-        float Vibration_Right = Tool.Path(Opacity, Rumble_Path) * Tool.GetPercent(DataBuildup, DataLimit);
+        float Vibration_Left = Tool.Path(Rumble_Progress, Rumble_Path) * Tool.GetPercent(DataLimit - DataBuildup, DataLimit);
+        float Vibration_Right = Tool.Path(Rumble_Progress, Rumble_Path) * Tool.GetPercent(DataBuildup, DataLimit);
 
         GamePad.SetVibration(PlayerController.Index, Vibration_Right * rumble, Vibration_Left * rumble);
     }

@@ -200,20 +200,20 @@ class Scores : Menu
     {
         for (int a = 0; a < Score_Data.Length; a++)
         {
-            int Min = a;
+            int Max = a;
 
             for (int b = a; b < Score_Data.Length; b++)
             {
-                if (Score_Data[b].Points > Score_Data[Min].Points)
-                    Min = b;
+                if (Score_Data[b].Points > Score_Data[Max].Points)
+                    Max = b;
 
                 if (b == Score_Data.Length - 1)
                 {
-                    if (a != Min)
+                    if (a != Max)
                     {
                         ScoreData Temp = Score_Data[a];
-                        Score_Data[a] = Score_Data[Min];
-                        Score_Data[Min] = Temp;
+                        Score_Data[a] = Score_Data[Max];
+                        Score_Data[Max] = Temp;
                     }
                 }
             }
