@@ -9,7 +9,6 @@ using GameFrame.Nodes;
 using GameFrame.Nodes.Elements;
 using GameFrame.Nodes.Sprites;
 using GameFrame.Nodes.Devices;
-using Rand = GameFrame.Tool;
 
 internal class Details : Menu
 {
@@ -40,7 +39,7 @@ internal class Details : Menu
                 Init = false;
             }
 
-            Description.Opacity = (Rand.Get_RandomNum(75, 100) * .01f);
+            Description.Opacity = (Tool.Get_RandomNum(75, 100) * .01f);
 
             base.Update();
         }

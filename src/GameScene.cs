@@ -15,7 +15,6 @@ using GameFrame.Nodes;
 using GameFrame.Nodes.Sprites;
 using GameFrame.Nodes.Elements;
 using GameFrame.Nodes.Devices;
-using Rand = GameFrame.Tool;
 using Timer = GameFrame.Timer;
 
 public class GameScene : Scene
