@@ -129,9 +129,7 @@ class EndScore : Menu
                     // saved.
                     if (this.Game_Scene.Storage_Manager.File_Exists(this.Game_Scene.Player_in_Control.Profile.Gamertag))
                     {
-                        object load_data = this.Game_Scene.Storage_Manager.Load(player_data.GetType(), this.Game_Scene.Player_in_Control.Profile.Gamertag);
-
-                        ScoreData old_data = (ScoreData)load_data;
+                        ScoreData old_data = (ScoreData)this.Game_Scene.Storage_Manager.Load(player_data.GetType(), this.Game_Scene.Player_in_Control.Profile.Gamertag);
 
                         if (old_data.Points < player_data.Points)
                         {
@@ -153,9 +151,7 @@ class EndScore : Menu
                     {
                         this.Score_Data = new ScoreData[files.Length];
 
-                        this.Score_Data[0] = new ScoreData();
-
-                        object[] load_data = this.Storage_Manager.Load(this.Score_Data[0].GetType(), files);
+                        object[] load_data = this.Storage_Manager.Load(typeof(ScoreData), files);
 
                         for (int a = 0; a < load_data.Length; a++)
                         {

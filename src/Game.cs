@@ -168,9 +168,7 @@ partial class Game : Menu
             if (Memory_Data[i].Is_Hit() == true)
             {
                 Score_Keeper.Increase_Score(Memory_Data[i].Destroy());
-                int rand = Tool.Get_RandomNum(0, 2);
-
-                switch (rand)
+                switch (Tool.Get_RandomNum(0, 2))
                 {
                     case 0:
                         Sound_Mem_Hit_1.Play(Game_Scene.Options_Settings.EffectLevel * 0.25f);
@@ -192,9 +190,7 @@ partial class Game : Menu
             if (Malicious_Data[i].Is_Hit() == true)
             {
                 Malicious_Data[i].Destroy();
-                int rand = Tool.Get_RandomNum(0, 2);
-
-                switch (rand)
+                switch (Tool.Get_RandomNum(0, 2))
                 {
                     case 0:
                         Sound_Mal_Hit_1.Play(Game_Scene.Options_Settings.EffectLevel * 0.25f);

@@ -393,16 +393,13 @@ public class GameScene : Scene
             }
 
             //Fixes overscan and position
-            float tempWidth = Tool.TweenValues(0.8f, 1f, Options_Settings.OverscanAmount, 1f);
+            float scale = Tool.TweenValues(0.8f, 1f, Options_Settings.OverscanAmount, 1f);
 
-            float tempPos_X = ScreenPos_X + Tool.TweenValues(-50, 50, Options_Settings.Positioning_X, 1f);
-            float tempPos_Y = ScreenPos_Y + Tool.TweenValues(-50, 50, Options_Settings.Positioning_Y, 1f);
+            GameScreen.Screen.Scl.X = scale;
+            GameScreen.Screen.Scl.Y = scale;
 
-            GameScreen.Screen.Scl.X = tempWidth;
-            GameScreen.Screen.Scl.Y = tempWidth;
-
-            GameScreen.Screen.Pos.X = tempPos_X;
-            GameScreen.Screen.Pos.Y = tempPos_Y;
+            GameScreen.Screen.Pos.X = ScreenPos_X + Tool.TweenValues(-50, 50, Options_Settings.Positioning_X, 1f);
+            GameScreen.Screen.Pos.Y = ScreenPos_Y + Tool.TweenValues(-50, 50, Options_Settings.Positioning_Y, 1f);
 
             if (Options_Settings.MusicLevel != Previous_MusicLevel)
             {
@@ -469,7 +466,7 @@ public class GameScene : Scene
 
     public void Need_Privileges_To_Buy(IAsyncResult result)
     {
-        int? ending = Guide.EndShowMessageBox(result);
+        Guide.EndShowMessageBox(result);
     }
     #endregion
 

@@ -161,8 +161,7 @@ class Scores : Menu
 
                 if (file_names.Length > 0)
                 {
-                    Score_Data[0] = new ScoreData();
-                    object[] scores = Storage_Manager.Load(Score_Data[0].GetType(), file_names);
+                    object[] scores = Storage_Manager.Load(typeof(ScoreData), file_names);
 
                     for (int a = 0; a < 15; a++)
                     {
