@@ -134,7 +134,7 @@ public class Fader : Scene
                 }
             }
 
-            if (Fade_State != Fade.FadedOut || Fade_State != Fade.FadedOut)
+            if (Fade_State != Fade.FadedOut)
                 BlackScreen.Rendering.Opacity = Tool.TweenValues(1f, 0f, Tool.GetMilliseconds(Fade_Timer.Get_Time()), Tool.GetMilliseconds(Fade_Timer.Get_Limit()));
         }
     }

@@ -3,6 +3,7 @@
  * repeating two-second timer that pulses them.
  */
 using System;
+using Microsoft.Xna.Framework;
 using GameFrame;
 using GameFrame.Nodes;
 using GameFrame.Nodes.Elements;
@@ -55,7 +56,7 @@ class MemoryReticle : Reticle
         {
             float progress = Tool.GetPercent(Tool.GetMilliseconds(Reticle_Timer[a].Get_Time()), Tool.GetMilliseconds(Reticle_Timer[a].Get_Limit()));
 
-            this.Part[a].Scl = Microsoft.Xna.Framework.Vector2.One * Tool.Path(progress, this.Scale_Path);
+            this.Part[a].Scl = Vector2.One * Tool.Path(progress, this.Scale_Path);
         }
     }
 }

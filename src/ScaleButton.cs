@@ -65,8 +65,8 @@ class ScaleButton : Button
     public void Increment_Scale()
     {
         Scale_Value = Scale_Value + 5;
-        if (Scale_Value > 100)
-            Scale_Value = 100;
+        if (Scale_Value > Scale_Limit)
+            Scale_Value = Scale_Limit;
     }
 
     public void Decrement_Scale()
