@@ -3,7 +3,7 @@
  * the selected value. Update first runs Menu.Update, which calls Input. It then drives the select
  * animations and copies every slider value into the shared Options_Settings each frame, so changes
  * take effect at once. Pressing B saves Options_Settings to the Settings container and fades back
- * to the main menu or the pause screen. Left and right repeat at a pace set by Delay_Timer2, whose
+ * to the main menu or the pause screen. Left and right repeat at a pace set by Step_Timer, whose
  * interval shortens once DelayLimit_Timer shows the direction has been held long enough.
  */
 using System;
@@ -24,16 +24,16 @@ class Options : Menu
     private int Selected_Button;
     /// <summary>
     /// Seconds between repeated slider steps. Update sets this to .3 or .03 every frame before it
-    /// is applied to Delay_Timer2.
+    /// is applied to Step_Timer.
     /// </summary>
     private float Delay_Limit = .25f;
 
     /// <summary>
-    /// Delay_Timer2 paces the slider steps; DelayLimit_Timer measures how long left or right has
+    /// Step_Timer paces the slider steps; DelayLimit_Timer measures how long left or right has
     /// been held.
     /// </summary>
     private Timer 
-        Delay_Timer2,
+        Step_Timer,
         DelayLimit_Timer;
 
     public Options(SceneManager scene_manager, string name)
@@ -65,8 +65,8 @@ class Options : Menu
             this.Buttons[a].Set_Scale_Value(values[a]);
         }
 
-        this.Delay_Timer2 = new Timer(this.Time_Manager);
-        this.Delay_Timer2.TimeStep = TimerAction.Down;
+        this.Step_Timer = new Timer(this.Time_Manager);
+        this.Step_Timer.TimeStep = TimerAction.Down;
 
         this.DelayLimit_Timer = new Timer(this.Time_Manager);
         this.DelayLimit_Timer.Set_Limit(TimeSpan.FromSeconds(1));
@@ -90,12 +90,12 @@ class Options : Menu
             if (this.DelayLimit_Timer.Get_Time() == this.DelayLimit_Timer.Get_Limit())
             {
                 this.Delay_Limit = .03f;
-                this.Delay_Timer2.Set_Limit(TimeSpan.FromSeconds(this.Delay_Limit));
+                this.Step_Timer.Set_Limit(TimeSpan.FromSeconds(this.Delay_Limit));
             }
             else
             {
                 this.Delay_Limit = .3f;
-                this.Delay_Timer2.Set_Limit(TimeSpan.FromSeconds(this.Delay_Limit));
+                this.Step_Timer.Set_Limit(TimeSpan.FromSeconds(this.Delay_Limit));
             }
 
             // The hold timer is started only from zero, so it keeps counting while a direction is
@@ -214,9 +214,9 @@ class Options : Menu
                 this.Delay_Timer.Play();
             }
 
-            // Slider steps are gated by Delay_Timer2, not Delay_Timer, so they repeat while held
+            // Slider steps are gated by Step_Timer, not Delay_Timer, so they repeat while held
             // without starting the timer that blocks row changes.
-            if (this.Delay_Timer2.Get_Time() == TimeSpan.FromSeconds(0))
+            if (this.Step_Timer.Get_Time() == TimeSpan.FromSeconds(0))
             {
                 if (this.Game_Scene.Player_in_Control.Controller.DPadLeft_Down() || this.Game_Scene.Player_in_Control.Controller.LeftThumbstickLeft_Down())
                 {
@@ -230,7 +230,7 @@ class Options : Menu
                         this.Sound_MoveUp.Play(this.Game_Scene.Options_Settings.EffectLevel);
                     }
 
-                    this.Delay_Timer2.Play();
+                    this.Step_Timer.Play();
                 }
 
                 if ((this.Game_Scene.Player_in_Control.Controller.DPadRight_Down() || this.Game_Scene.Player_in_Control.Controller.LeftThumbstickRight_Down()))
@@ -242,7 +242,7 @@ class Options : Menu
                         this.Sound_MoveDown.Play(this.Game_Scene.Options_Settings.EffectLevel);
                     }
 
-                    this.Delay_Timer2.Play();
+                    this.Step_Timer.Play();
                 }
             }
         }

@@ -20,7 +20,7 @@ class Overscan : Menu
     ScaleButton Overscan_Button;
     Image Continue;
 
-    Timer Delay_Timer2;
+    Timer Step_Timer;
     Timer DelayLimit_Timer;
     float Delay_Limit = .25f;
 
@@ -40,8 +40,8 @@ class Overscan : Menu
         Overscan_Button.Set_Scale_Value(Game_Scene.Options_Settings.OverscanAmount);
         Continue = Add_Image("Menu/Continue", 0, 400);
 
-        Delay_Timer2 = new Timer(Time_Manager);
-        Delay_Timer2.TimeStep = TimerAction.Down;
+        Step_Timer = new Timer(Time_Manager);
+        Step_Timer.TimeStep = TimerAction.Down;
 
         DelayLimit_Timer = new Timer(Time_Manager);
         DelayLimit_Timer.Set_Limit(TimeSpan.FromSeconds(1));
@@ -62,12 +62,12 @@ class Overscan : Menu
             if (DelayLimit_Timer.Get_Time() == DelayLimit_Timer.Get_Limit())
             {
                 Delay_Limit = .03f;
-                Delay_Timer2.Set_Limit(TimeSpan.FromSeconds(Delay_Limit));
+                Step_Timer.Set_Limit(TimeSpan.FromSeconds(Delay_Limit));
             }
             else
             {
                 Delay_Limit = .3f;
-                Delay_Timer2.Set_Limit(TimeSpan.FromSeconds(Delay_Limit));
+                Step_Timer.Set_Limit(TimeSpan.FromSeconds(Delay_Limit));
             }
 
             Description.Opacity = Tool.Get_RandomNum(75, 100) * 0.01f;
@@ -115,7 +115,7 @@ class Overscan : Menu
                 Delay_Timer.Play();
             }
 
-            if (Delay_Timer2.Get_Time() == TimeSpan.FromSeconds(0))
+            if (Step_Timer.Get_Time() == TimeSpan.FromSeconds(0))
             { 
                 if (Game_Scene.Player_in_Control.Controller.DPadLeft_Down() ||
                 Game_Scene.Player_in_Control.Controller.LeftThumbstickLeft_Down())
@@ -125,7 +125,7 @@ class Overscan : Menu
                     if (Overscan_Button.Get_Scale_Value() != 0)
                         Sound_MoveUp.Play(Game_Scene.Options_Settings.EffectLevel);
 
-                    Delay_Timer2.Play();
+                    Step_Timer.Play();
                 }
 
                 if (Game_Scene.Player_in_Control.Controller.DPadRight_Down() ||
@@ -136,7 +136,7 @@ class Overscan : Menu
                     if (Overscan_Button.Get_Scale_Value() != Overscan_Button.Get_Scale_Limit())
                         Sound_MoveDown.Play(Game_Scene.Options_Settings.EffectLevel);
 
-                    Delay_Timer2.Play();
+                    Step_Timer.Play();
                 }
             }
         }
